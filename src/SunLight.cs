@@ -11,9 +11,8 @@ public class SunLight : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Hours as a fraction, e.g. 6:30 gives 6.5, assuming GetTime_M returns a float; with an
-		// int it truncates to whole hours.
-		float time = DayTimeWeek.GetTime_H()+DayTimeWeek.GetTime_M()/60;
+		// Hours as a fraction, e.g. 6:30 gives 6.5.
+		float time = DayTimeWeek.GetTime_H()+DayTimeWeek.GetTime_M()/60f;
 		// 15 degrees per hour, a full turn each day.
 		Vector3 euler = new Vector3(15 * time + 270, 90, 90);
 		float d = 0;
