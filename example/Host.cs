@@ -77,10 +77,10 @@ public static class Host
         string objectName = dot < 0 ? null : command.Substring(0, dot);
         string method = command.Substring(dot + 1);
         Action click = null;
-        if (objectName == null && GameScene.Current.OnClick.TryGetValue(method, out Action wired))
-            click = Find(g => g.name == method && Shown(g)) == null ? null : wired;
-        GameObject target = Find(g => Shown(g) && Handler(g, objectName, method) != null) ?? Find(g => Handler(g, objectName, method) != null);
-        if (click == null && target != null)
+        if (objectName == null && GameScene.Current.OnClick.TryGetValue(method, out Action wired) && Find(g => g.name == method && Shown(g)) != null)
+            click = wired;
+        GameObject target = click != null ? null : Find(g => Shown(g) && Handler(g, objectName, method) != null) ?? Find(g => Handler(g, objectName, method) != null);
+        if (target != null)
         {
             (MonoBehaviour owner, MethodInfo handler) = Handler(target, objectName, method).Value;
             click = () => handler.Invoke(owner, null);
