@@ -18,7 +18,7 @@ public static class Host
 
     public static void Start()
     {
-        GameScene scene = GameScene.Current;
+        _ = GameScene.Current;
         SceneManager.LoadScene("Home");
         Frames(1f);
     }

@@ -113,7 +113,7 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            Attach(new Transform());
+            components.Add(new Transform { gameObject = this });
             Player.objects.Add(this);
         }
 
@@ -176,16 +176,10 @@ namespace UnityEngine
 
         internal Transform ReplaceTransform(Type type)
         {
-            var old = components.Count > 0 ? (Transform)components[0] : null;
             var t = (Transform)Activator.CreateInstance(type, true);
             t.gameObject = this;
-            if (old == null)
-                components.Add(t);
-            else
-            {
-                t.TakeOver(old, true);
-                components[0] = t;
-            }
+            t.TakeOver((Transform)components[0], true);
+            components[0] = t;
             return t;
         }
 
