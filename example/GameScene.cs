@@ -138,6 +138,7 @@ public class GameScene
         townsperson.chat.ChatText = new[] { "你好。", "今天天气不错。" };
         townsperson.specialChat = new[] { "谢谢你！" };
         townsperson.VerticalLayOut_Active = Menu("VerticalLayOut_Townsperson").gameObject;
+        Label("ChatBtn", townsperson.VerticalLayOut_Active.transform, "NormalChat");
 
         Develop develop = Make("Develop", canvas.transform).AddComponent<Develop>();
         develop.DevelopAbilityText = Label("DevelopAbility", develop.transform, "");
