@@ -1254,10 +1254,9 @@ public class ChooseBtnController : MonoBehaviour
     /// </summary>
     public void RollDice()
     {
-        // Convert.ToInt32 throws on empty, non-numeric or out-of-range text, so nothing below runs
-        // in those cases.
-        int m = System.Convert.ToInt32(RollDiceInput.text);
-        if (m <= 0)
+        // Empty, non-numeric or out-of-range text is taken as no stake.
+        int m;
+        if (!int.TryParse(RollDiceInput.text, out m) || m <= 0)
             return;
         // The stake is checked against money here but deducted only after the delay in
         // WaitRollDice.
@@ -1365,7 +1364,7 @@ public class ChooseBtnController : MonoBehaviour
             return;
         if (ShowCautionForFeeling("Feeling_AMei", 20))
             return;
-        if (ShowCaution(50, "Money"))
+        if (ShowCaution(100, "Money"))
             return;
 
         PlayAudio();
@@ -1408,6 +1407,7 @@ public class ChooseBtnController : MonoBehaviour
         property.Set("Music", 5);
         property.Set("Healthy", -2);
         property.Set("Clean", -30);
+        money.SetMoney(-250);
         ChatImage.ShowChat(ChatImageCanvas, "我", false, chatText, specialChatText);
         Feeling.Set("Feeling_AMei", 5);
 
@@ -1426,6 +1426,8 @@ public class ChooseBtnController : MonoBehaviour
     //------------------------------------------------------NaRoad
     public void BasketBall()
     {
+        if (Durable.IfHaveDurable("BasketBallDurable", CautionCanvas_Go))
+            return;
         if (ShowCautionForTime(8, 18))
             return;
         if (ShowCaution(50, "Healthy"))
@@ -1527,7 +1529,9 @@ public class ChooseBtnController : MonoBehaviour
             return;
         if (ShowCaution(50, "Itelligence"))
             return;
-        if (ShowCaution(10, "Action"))
+        if (ShowCaution(25, "Action"))
+            return;
+        if (ShowCaution(80, "Money"))
             return;
 
         Instantiate(FlashAfterAcitve);
@@ -1600,12 +1604,13 @@ public class ChooseBtnController : MonoBehaviour
         VerticalLayOut_LoanInput.GetComponent<ShowVerticalLayOut>().ifSpread = true;
     }
     /// <summary>
-    /// The typed amount is not range-checked here. Any integer accepted by Convert.ToInt32,
-    /// including zero or a negative, is stored as the loan and credited.
+    /// Like the dice stake, an amount that is not a positive integer returns without effect.
     /// </summary>
     public void LoanAction()
     {
-        int i = System.Convert.ToInt32(LoanInput.text);
+        int i;
+        if (!int.TryParse(LoanInput.text, out i) || i <= 0)
+            return;
         PlayAudio();
         Instantiate(FlashAfterAcitve);
         gameObject.GetComponentInParent<ShowVerticalLayOut>().ifSpread = false;

@@ -159,6 +159,11 @@ public class JobTests
         string screen = Game.Run("RollDice");
         Assert.Equal(600, Game.Get("Money"));
         Assert.Contains("CautionText: 你扔出：18 | 大叔扔出：14 | 你赢了！\n", screen);
+        Game.New("IfNewPlayer", 1, "Money", 60, "Strength", 50, "Wine", 50, "Feeling_AMei", 50);
+        Assert.Contains("CautionText: 你太穷了！\n", Game.Run("DrinkForAMei"));
+        PlayerPrefs.SetInt("Money", 300);
+        Game.Run("KTV");
+        Assert.Equal((50, 55), (Game.Get("Money"), Game.Get("Feeling_AMei")));
     }
 
     [Fact]
@@ -168,6 +173,14 @@ public class JobTests
         string screen = Game.Run("BodyGuard");
         Assert.Equal((735, 22, 152), (Game.Get("Money"), Game.Get("Feeling_DaSao"), Game.Get("Strength")));
         Assert.Contains("CautionText: 老大奖赏了你235!\n", screen);
+        Game.New("IfNewPlayer", 1, "Time_H", 10, "BasketBallDurable", 0);
+        Assert.Contains("CautionText: 耐久不足！请去超市购买！\n", Game.Run("BasketBall"));
+        Assert.Equal(100, Game.Get("Action"));
+        Game.New("IfNewPlayer", 1, "Time_H", 13, "Week", "星期六", "Strength", 50, "Itelligence", 50, "Feeling_Na", 50, "Action", 15, "Money", 50);
+        Assert.Contains("CautionText: 没有力气做这个！\n", Game.Run("SeeMovie"));
+        PlayerPrefs.SetInt("Action", 100);
+        Assert.Contains("CautionText: 你太穷了！\n", Game.Run("SeeMovie"));
+        Assert.Equal((50, 50), (Game.Get("Money"), Game.Get("Feeling_Na")));
     }
 
     [Fact]
