@@ -43,8 +43,6 @@ public class ChooseBtnController : MonoBehaviour
 
     float timeForShow = 0.8f;
 
-    private static System.Collections.Generic.Dictionary<string, int> bi;
-
     //Go Scene
     public void GoWineBar()
     {

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -38,12 +37,6 @@ public class Property : MonoBehaviour {
     public GameObject CautionCanvas_Go;
 
     public Transform YourWeaknessEvent;
-    
-
-    /// <summary>
-    /// Nothing in this class reads or writes bk.
-    /// </summary>
-    static Dictionary<string, int> bk;
 
     /// <summary>
     /// Upper limit for MaxAction when raised through Set; the stored MaxAction starts at 100.
