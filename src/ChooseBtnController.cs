@@ -1615,7 +1615,7 @@ public class ChooseBtnController : MonoBehaviour
         StartCoroutine(WaitLoanAction(i));
         // Loan state is written immediately on click, while the money is credited only after the
         // coroutine's delay. Loan records the loan even before the cash appears.
-        Loan.Set("IfLoaning", 1);
+        Loan.Set("IfLoaning", Loan.isLoaning);
         Loan.Set("LoanValue", i);
     }
     IEnumerator WaitLoanAction(int money)

@@ -33,15 +33,15 @@ public class Loan : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        InitialPlayerprebs();//初始化玩家偏好
+        InitialPlayerPrefs();//初始化玩家偏好
     }
 
-    void InitialPlayerprebs()
+    void InitialPlayerPrefs()
     {
         if (!PlayerPrefs.HasKey(LoanValue)) { PlayerPrefs.SetInt(LoanValue,0); }//贷款数量
         if (!PlayerPrefs.HasKey(LoanTime)) { PlayerPrefs.SetInt(LoanTime, maxLoanTime); }//贷款天数，最高30天
-        if (!PlayerPrefs.HasKey(IfLoaning)) { PlayerPrefs.SetInt(IfLoaning, 0); }//贷款状态
-        if (!PlayerPrefs.HasKey(LoanInterest)) { PlayerPrefs.SetInt(LoanInterest,4); }//贷款利息
+        if (!PlayerPrefs.HasKey(IfLoaning)) { PlayerPrefs.SetInt(IfLoaning, notLoaning); }//贷款状态
+        if (!PlayerPrefs.HasKey(LoanInterest)) { PlayerPrefs.SetInt(LoanInterest,maxLoanInterest); }//贷款利息
         if (!PlayerPrefs.HasKey(CanLoanOrNot)) { PlayerPrefs.SetInt(CanLoanOrNot, 0); }//满足贷款条件
     }
 	
@@ -80,7 +80,7 @@ public class Loan : MonoBehaviour {
     /// </summary>
     public static void SetNoLoan()//不在贷款状态时，将相关数值设为0
     {
-        PlayerPrefs.SetInt(IfLoaning,0);//未在贷款中
+        PlayerPrefs.SetInt(IfLoaning,notLoaning);//未在贷款中
         PlayerPrefs.SetInt(LoanValue, 0);//贷款金额为0
         PlayerPrefs.SetInt(LoanTime, maxLoanTime);//贷款时间为30天
     }
