@@ -79,8 +79,8 @@ public class LiveAndFans : MonoBehaviour {
     {
         int money;
         int value;
-        float num1;
-        float num2;
+        float minPrice;
+        float maxPrice;
         value = Get(FansAmount);
         FansAmountText.text = value.ToString();
 
@@ -90,10 +90,10 @@ public class LiveAndFans : MonoBehaviour {
         cham = Property.Get("Cham");
         // This is the same formula as LivePrice, using the lowest and highest rates, so the
         // displayed range bounds every random payout at the current priceRate.
-        num1 = (value * minRate + (music * musicRate + cham) * minRate*3) * priceRate;
-        num2 = (value * maxRate + (music * musicRate + cham) * maxRate*3) * priceRate;
-        money = (int)num1;
-        int maxMoney = (int)num2;
+        minPrice = (value * minRate + (music * musicRate + cham) * minRate*3) * priceRate;
+        maxPrice = (value * maxRate + (music * musicRate + cham) * maxRate*3) * priceRate;
+        money = (int)minPrice;
+        int maxMoney = (int)maxPrice;
         if (money <= 0)
         {
             money = 0;
@@ -128,15 +128,15 @@ public class LiveAndFans : MonoBehaviour {
     {
         // Both rates are drawn independently. The skill term uses three times its draw, matching
         // the display.
-        float num1 = UnityEngine.Random.Range(minRate, maxRate);
-        float num2 = UnityEngine.Random.Range(minRate, maxRate)*3;
+        float fansRate = UnityEngine.Random.Range(minRate, maxRate);
+        float skillRate = UnityEngine.Random.Range(minRate, maxRate)*3;
         int fans = Get(FansAmount);
         int price;
         int music;
         int cham;
         music = Property.Get("Music");
         cham = Property.Get("Cham");
-        price = (int)((fans * num1 + (music*musicRate + cham) * num2)*priceRate);
+        price = (int)((fans * fansRate + (music*musicRate + cham) * skillRate)*priceRate);
         if (price < 0)
         {
             price = 0;

@@ -62,11 +62,11 @@ public class Loan : MonoBehaviour {
     /// </summary>
     public static void Set(string Key, int value)
     {
-        int num = Get(Key);//值
+        int current = Get(Key);//值
         int value2 = 0;
         if(Key == LoanTime || Key == LoanValue || Key == LoanInterest)
         {
-            value2 = num+value;
+            value2 = current+value;
         }
         else if(Key==IfLoaning)
         {

@@ -106,14 +106,14 @@ public class MoneyProperty : MonoBehaviour {
 
     public void SetMoney(int money)
     {
-        int v = GetMoney();
-        int v2 = v+money;
-        MoneyBefore = v;
-        MoneyAfter = v2;
+        int oldMoney = GetMoney();
+        int newMoney = oldMoney+money;
+        MoneyBefore = oldMoney;
+        MoneyAfter = newMoney;
         ifChange = true;
         // A negative balance sets the GameOver flag, but the negative amount is still saved.
-        if (v2 < 0) { print("GameOver");PlayerPrefs.SetInt("GameOver", 1); }
-        PlayerPrefs.SetInt(Money, v2);
+        if (newMoney < 0) { print("GameOver");PlayerPrefs.SetInt("GameOver", 1); }
+        PlayerPrefs.SetInt(Money, newMoney);
         print("MoneyAfter" + MoneyAfter);
 
     }

@@ -222,16 +222,16 @@ public class Property : MonoBehaviour {
         }
         // Counts notices still on screen so each new one sits 25 units lower, e.g. the third goes
         // to y = -50.
-        int j = GameObject.FindGameObjectsWithTag(Tag.PropertyScrollText).Length;
-        GameObject v=Instantiate(PropertyScrollText,Canvas.transform);
-        v.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, -25f * j);
+        int shownCount = GameObject.FindGameObjectsWithTag(Tag.PropertyScrollText).Length;
+        GameObject scrollText=Instantiate(PropertyScrollText,Canvas.transform);
+        scrollText.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, -25f * shownCount);
         print(LanguageText + "+" + value);
         if (value >= 0) {
-           v.GetComponent<Text>().text = LanguageText + "+" + value;
+           scrollText.GetComponent<Text>().text = LanguageText + "+" + value;
         } else {
             // Losses are drawn in green.
-            v.GetComponent<Text>().color = Color.green;
-            v.GetComponent<Text>().text = LanguageText  + value;
+            scrollText.GetComponent<Text>().color = Color.green;
+            scrollText.GetComponent<Text>().text = LanguageText  + value;
         }
     }
 

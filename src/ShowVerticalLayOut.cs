@@ -36,26 +36,26 @@ public class ShowVerticalLayOut : MonoBehaviour
     /// </summary>
     public static void CLoseOtherVerticalLayOut(GameObject layoutGo)
     {
-        GameObject[] s = GameObject.FindGameObjectsWithTag("VerticalLayOut");
-        int len = s.Length;
+        GameObject[] layouts = GameObject.FindGameObjectsWithTag("VerticalLayOut");
+        int len = layouts.Length;
         print(len);
 
         for (int i = 0; i < len; i++)
         {
-            if (s[i].name == layoutGo.name)
+            if (layouts[i].name == layoutGo.name)
             {
-                if (s[i].GetComponent<ShowVerticalLayOut>().ifSpread)
+                if (layouts[i].GetComponent<ShowVerticalLayOut>().ifSpread)
                 {
-                    s[i].GetComponent<ShowVerticalLayOut>().ifSpread = false;
+                    layouts[i].GetComponent<ShowVerticalLayOut>().ifSpread = false;
                 }
                 else
                 {
-                    s[i].GetComponent<ShowVerticalLayOut>().ifSpread = true;
+                    layouts[i].GetComponent<ShowVerticalLayOut>().ifSpread = true;
                 }
             }
             else
             {
-                s[i].GetComponent<ShowVerticalLayOut>().ifSpread = false;
+                layouts[i].GetComponent<ShowVerticalLayOut>().ifSpread = false;
             }
         }
     }
